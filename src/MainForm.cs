@@ -1129,8 +1129,8 @@ namespace MHX_Talisman_Editor
         {
             _Config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 
-            //Check for config
-            if (!_Config.HasFile)
+            //Check for config (Mono reports HasFile even when the file is missing)
+            if (!_Config.HasFile || !File.Exists(_Config.FilePath))
             {
                 MessageBox.Show(FormStrings.msgConfigNotFound, FormStrings.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Unhooked before Exit so closing neither prompts nor calls SaveConfig, which
