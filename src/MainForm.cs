@@ -1158,6 +1158,8 @@ namespace MHX_Talisman_Editor
                     case LanguageForm.Language.Japanese: System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo("ja"); break;
                     case LanguageForm.Language.Chinese: System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo("zh-TW"); break;
                 }
+                // LoadConfig runs inside a BeginInvoke callback, whose culture changes end with it.
+                System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
             }
 
             //Data lang
@@ -1328,6 +1330,8 @@ namespace MHX_Talisman_Editor
                     _SkillTable.Rows[r][c] = SkillID == 0 ? String.Empty : GameData.GetSkillName(SkillID);
                 }
             }
+            // Mono sizes the columns only on a layout change, not when the names change.
+            dgvSkills.AutoResizeColumns();
             InitializeSkillTableHeaders();
         }
 
@@ -1485,6 +1489,13 @@ namespace MHX_Talisman_Editor
             exportToCSVToolStripMenuItem = new ToolStripMenuItem();
             changeLanguageToolStripMenuItem = new ToolStripMenuItem();
             aboutToolStripMenuItem = new ToolStripMenuItem();
+            debugToolStripMenuItem = new ToolStripMenuItem();
+            debugAddAllSkillsToolStripMenuItem = new ToolStripMenuItem();
+            debugAddTestTalismansToolStripMenuItem = new ToolStripMenuItem();
+            debugClearTalismansToolStripMenuItem = new ToolStripMenuItem();
+            debugAddAllMaxTalismansToolStripMenuItem = new ToolStripMenuItem();
+            debugAddAllOverMaxTalismansToolStripMenuItem = new ToolStripMenuItem();
+            debugAddAndSaveTalismansToolStripMenuItem = new ToolStripMenuItem();
             cmbVersion = new ToolStripComboBox();
             splitContainer1 = new SplitContainer();
             tableLayoutPanel1 = new TableLayoutPanel();
@@ -1496,7 +1507,7 @@ namespace MHX_Talisman_Editor
             lblGradeFilter = new Label();
             lblFilter = new Label();
             cmbGradeFilter = new ComboBox();
-            dgvList = new DataGridView();
+            dgvList = new ListDataGridView();
             toolTip1 = new ToolTip(components);
             tmrTalismanListSelectionChangedDelay = new Timer(components);
             menuStrip1.SuspendLayout();
@@ -1513,7 +1524,7 @@ namespace MHX_Talisman_Editor
             // menuStrip1
             // 
             menuStrip1.ImageScalingSize = new Size(20, 20);
-            menuStrip1.Items.AddRange(new ToolStripItem[] { loadSaveDataToolStripMenuItem, cmbPlayer, saveChangesToolStripMenuItem, exportToCSVToolStripMenuItem, changeLanguageToolStripMenuItem, aboutToolStripMenuItem, cmbVersion });
+            menuStrip1.Items.AddRange(new ToolStripItem[] { loadSaveDataToolStripMenuItem, cmbPlayer, saveChangesToolStripMenuItem, exportToCSVToolStripMenuItem, changeLanguageToolStripMenuItem, aboutToolStripMenuItem, debugToolStripMenuItem, cmbVersion });
             menuStrip1.Location = new Point(0, 0);
             menuStrip1.Name = "menuStrip1";
             menuStrip1.Size = new Size(814, 27);
@@ -1566,6 +1577,55 @@ namespace MHX_Talisman_Editor
             aboutToolStripMenuItem.Size = new Size(52, 23);
             aboutToolStripMenuItem.Text = "About";
             aboutToolStripMenuItem.Click += aboutToolStripMenuItem_Click;
+            // 
+            // debugToolStripMenuItem
+            // 
+            debugToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { debugAddAllSkillsToolStripMenuItem, debugAddTestTalismansToolStripMenuItem, debugClearTalismansToolStripMenuItem, debugAddAllMaxTalismansToolStripMenuItem, debugAddAllOverMaxTalismansToolStripMenuItem, debugAddAndSaveTalismansToolStripMenuItem });
+            debugToolStripMenuItem.Name = "debugToolStripMenuItem";
+            debugToolStripMenuItem.Size = new Size(54, 23);
+            debugToolStripMenuItem.Text = "Debug";
+            // 
+            // debugAddAllSkillsToolStripMenuItem
+            // 
+            debugAddAllSkillsToolStripMenuItem.Name = "debugAddAllSkillsToolStripMenuItem";
+            debugAddAllSkillsToolStripMenuItem.Size = new Size(220, 22);
+            debugAddAllSkillsToolStripMenuItem.Text = "Add All Skills";
+            debugAddAllSkillsToolStripMenuItem.Click += debugAddAllSkillsToolStripMenuItem_Click;
+            // 
+            // debugAddTestTalismansToolStripMenuItem
+            // 
+            debugAddTestTalismansToolStripMenuItem.Name = "debugAddTestTalismansToolStripMenuItem";
+            debugAddTestTalismansToolStripMenuItem.Size = new Size(220, 22);
+            debugAddTestTalismansToolStripMenuItem.Text = "Add Test Talismans";
+            debugAddTestTalismansToolStripMenuItem.Click += debugAddTestTalismansToolStripMenuItem_Click;
+            // 
+            // debugClearTalismansToolStripMenuItem
+            // 
+            debugClearTalismansToolStripMenuItem.Name = "debugClearTalismansToolStripMenuItem";
+            debugClearTalismansToolStripMenuItem.Size = new Size(220, 22);
+            debugClearTalismansToolStripMenuItem.Text = "Clear Talismans";
+            debugClearTalismansToolStripMenuItem.Click += debugClearTalismansToolStripMenuItem_Click;
+            // 
+            // debugAddAllMaxTalismansToolStripMenuItem
+            // 
+            debugAddAllMaxTalismansToolStripMenuItem.Name = "debugAddAllMaxTalismansToolStripMenuItem";
+            debugAddAllMaxTalismansToolStripMenuItem.Size = new Size(220, 22);
+            debugAddAllMaxTalismansToolStripMenuItem.Text = "Add All Max Talismans";
+            debugAddAllMaxTalismansToolStripMenuItem.Click += debugAddAllMaxTalismansToolStripMenuItem_Click;
+            // 
+            // debugAddAllOverMaxTalismansToolStripMenuItem
+            // 
+            debugAddAllOverMaxTalismansToolStripMenuItem.Name = "debugAddAllOverMaxTalismansToolStripMenuItem";
+            debugAddAllOverMaxTalismansToolStripMenuItem.Size = new Size(220, 22);
+            debugAddAllOverMaxTalismansToolStripMenuItem.Text = "Add All Over Max Talismans";
+            debugAddAllOverMaxTalismansToolStripMenuItem.Click += debugAddAllOverMaxTalismansToolStripMenuItem_Click;
+            // 
+            // debugAddAndSaveTalismansToolStripMenuItem
+            // 
+            debugAddAndSaveTalismansToolStripMenuItem.Name = "debugAddAndSaveTalismansToolStripMenuItem";
+            debugAddAndSaveTalismansToolStripMenuItem.Size = new Size(220, 22);
+            debugAddAndSaveTalismansToolStripMenuItem.Text = "Add And Save Talismans";
+            debugAddAndSaveTalismansToolStripMenuItem.Click += debugAddAndSaveTalismansToolStripMenuItem_Click;
             // 
             // cmbVersion
             // 
@@ -1736,7 +1796,6 @@ namespace MHX_Talisman_Editor
             ClientSize = new Size(814, 706);
             Controls.Add(splitContainer1);
             Controls.Add(menuStrip1);
-            Enabled = false;
             MainMenuStrip = menuStrip1;
             MinimumSize = new Size(699, 499);
             Name = "MainForm";
@@ -1764,6 +1823,13 @@ namespace MHX_Talisman_Editor
         private ToolStripMenuItem exportToCSVToolStripMenuItem;
         private ToolStripMenuItem aboutToolStripMenuItem;
         private ToolStripMenuItem changeLanguageToolStripMenuItem;
+        private ToolStripMenuItem debugToolStripMenuItem;
+        private ToolStripMenuItem debugAddAllSkillsToolStripMenuItem;
+        private ToolStripMenuItem debugAddTestTalismansToolStripMenuItem;
+        private ToolStripMenuItem debugClearTalismansToolStripMenuItem;
+        private ToolStripMenuItem debugAddAllMaxTalismansToolStripMenuItem;
+        private ToolStripMenuItem debugAddAllOverMaxTalismansToolStripMenuItem;
+        private ToolStripMenuItem debugAddAndSaveTalismansToolStripMenuItem;
         private ToolStripComboBox cmbPlayer;
         private SplitContainer splitContainer1;
         private DataGridView dgvSkills;
@@ -1778,6 +1844,32 @@ namespace MHX_Talisman_Editor
         private ComboBox cmbGradeFilter;
         private CheckBox chkAutoFilter;
         private ToolTip toolTip1;
+
+        /// <summary>
+        /// Mends two Mono DataGridView faults for dgvList.
+        /// </summary>
+        private class ListDataGridView : DataGridView
+        {
+            /// <summary>
+            /// Mono adds a pending row to the bound table whenever the current cell enters the new
+            /// row, which puts the grid rows out of step with _ListTable; this step is left out, so
+            /// rows are only added through _ListTable.
+            /// </summary>
+            protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+            {
+            }
+
+            /// <summary>
+            /// Mono removes the selected rows on Delete without raising UserDeletedRow.
+            /// </summary>
+            protected override Boolean ProcessDataGridViewKey(KeyEventArgs e)
+            {
+                List<DataGridViewRow> rows = SelectedRows.Cast<DataGridViewRow>().ToList();
+                Boolean processed = base.ProcessDataGridViewKey(e);
+                rows.Where(x => !Rows.Contains(x)).ToList().ForEach(x => OnUserDeletedRow(new DataGridViewRowEventArgs(x)));
+                return processed;
+            }
+        }
 
         #endregion Designer Code
     }

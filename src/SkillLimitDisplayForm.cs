@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace MHX_Talisman_Editor
@@ -161,7 +162,8 @@ namespace MHX_Talisman_Editor
         {
             // The grid has no scroll bars, so the form is sized to fit every visible column and
             // row.
-            int Width = dgvSkillLimits.Columns.GetColumnsWidth(DataGridViewElementStates.Visible);
+            // Summed here, since Mono's GetColumnsWidth always returns 0.
+            int Width = dgvSkillLimits.Columns.Cast<DataGridViewColumn>().Where(x => x.Visible).Sum(x => x.Width);
             this.Width = Width + 10; // (+3 Padding | +7 Borders )
 
             int Height = dgvSkillLimits.Rows.GetRowsHeight(DataGridViewElementStates.Visible);

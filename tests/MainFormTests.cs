@@ -1,7 +1,9 @@
 using System;
 using System.Configuration;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -10,16 +12,43 @@ namespace MHX_Talisman_Editor.Tests
     public class MainFormTests
     {
         /// <summary>
-        /// Runs check in a fresh application domain whose config file is a copy of the shipped
-        /// one, as the program reads it beside its exe, and returns the path of that copy.
+        /// Runs a check in another application domain and hands back what it threw as text,
+        /// since xunit's assertion exceptions do not cross domains.
         /// </summary>
-        private static string RunWithShippedConfig(CrossAppDomainDelegate check)
+        [Serializable]
+        private class Check
+        {
+            private readonly Action _Action;
+
+            public Check(Action action)
+            {
+                _Action = action;
+            }
+
+            public void Run()
+            {
+                try { _Action(); }
+                catch (Exception x) { AppDomain.CurrentDomain.SetData("failure", x.ToString()); }
+            }
+        }
+
+        /// <summary>
+        /// Runs check in a fresh application domain whose config file is a copy of the shipped
+        /// one (with the given GUILanguage), as the program reads it beside its exe, and returns
+        /// the path of that copy.
+        /// </summary>
+        private static string RunWithShippedConfig(Action check, string guiLanguage = "")
         {
             string configFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".config");
-            File.Copy("MHX_Talisman_Editor.exe.config", configFile);
+            File.WriteAllText(configFile, File.ReadAllText("Shipped.config").Replace("key=\"GUILanguage\" value=\"\"", $"key=\"GUILanguage\" value=\"{guiLanguage}\""));
             AppDomainSetup setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configFile };
             AppDomain domain = AppDomain.CreateDomain("MainForm", null, setup);
-            try { domain.DoCallBack(check); }
+            try
+            {
+                domain.DoCallBack(new Check(check).Run);
+                string failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
             finally { AppDomain.Unload(domain); }
             return configFile;
         }
@@ -32,8 +61,8 @@ namespace MHX_Talisman_Editor.Tests
             MainForm form = new MainForm();
             form.Show();
             DateTime deadline = DateTime.Now.AddSeconds(30);
-            while (!form.Enabled && DateTime.Now < deadline) { Application.DoEvents(); }
-            Assert.True(form.Enabled);
+            while (Find<ComboBox>(form, "cmbGradeFilter").Items.Count == 0 && DateTime.Now < deadline) { Application.DoEvents(); }
+            Application.DoEvents();
             return form;
         }
 
@@ -65,6 +94,116 @@ namespace MHX_Talisman_Editor.Tests
             Configuration config = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = configFile }, ConfigurationUserLevel.None);
             Assert.Equal("900", config.AppSettings.Settings["FormWidth"].Value);
             Assert.Equal("1", config.AppSettings.Settings["GameVersion"].Value);
+        }
+
+        private static void SwitchToMHX()
+        {
+            MainForm form = Start();
+
+            ((ToolStripComboBox)form.MainMenuStrip.Items["cmbVersion"]).SelectedIndex = 1;
+
+            Assert.Equal(GameData.GetSkillName(GameData.MHXSkillTable[0, 0]), Find<DataGridView>(form, "dgvSkills").Rows[0].Cells[0].Value);
+            Assert.Equal(8, Find<ComboBox>(form, "cmbGradeFilter").Items.Count);
+            // The stored UI language still holds after start.
+            Assert.Equal("フィルター:", Find<Label>(form, "lblFilter").Text);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void VersionSwitchReloadsGridInStoredLanguage()
+        {
+            RunWithShippedConfig(SwitchToMHX, "1");
+        }
+
+        private static void ListCharmsAndAddOne()
+        {
+            MainForm form = Start();
+            BinaryParser parser = new MHXXBinaryParser(ParserTests.BuildThreeCharacterSave(25326, 2000, 0x02, out _));
+            typeof(MainForm).GetField("_BinaryParser", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, parser);
+            DataGridView list = Find<DataGridView>(form, "dgvList");
+            ToolStripComboBox player = (ToolStripComboBox)form.MainMenuStrip.Items["cmbPlayer"];
+
+            // As Load Save Data goes on once the file is read.
+            player.Enabled = list.Enabled = true;
+            player.Items.Clear();
+            player.Items.AddRange(parser.GetCharacterNames());
+            player.SelectedIndex = 1;
+
+            DataGridViewRow charm = list.Rows[0];
+            Assert.Equal(new object[] { GameData.Grades[3], GameData.Slots[2], GameData.GetSkillName(3), 5, GameData.GetSkillName(7), -3, "Has decorations." },
+                new[] { "Grade", "Slots", "Skill 1", "Level 1", "Skill 2", "Level 2", "Message" }.Select(x => charm.Cells[x].Value));
+
+            list.CurrentCell = list.Rows[list.NewRowIndex].Cells["Grade"];
+            typeof(MainForm).GetMethod("dgvSkills_CellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
+            list.Rows[1].Cells["Level 1"].Value = 9;
+
+            Assert.Equal(2, list.Rows.Cast<DataGridViewRow>().Count(x => !x.IsNewRow));
+            Assert.Equal(new object[] { GameData.Grades.Last(), "溜め短縮", 9, "Levels exceed the limit." },
+                new[] { "Grade", "Skill 1", "Level 1", "Message" }.Select(x => list.Rows[1].Cells[x].Value));
+            Assert.Equal(Color.Red, list.Rows[1].Cells["Level 1"].Style.ForeColor);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void CharacterListShowsCharmsAndSkillClickAddsNewCharm()
+        {
+            RunWithShippedConfig(ListCharmsAndAddOne);
+        }
+
+        private static void FilterByGradeAndPosition()
+        {
+            MainForm form = Start();
+
+            Find<ComboBox>(form, "cmbGradeFilter").SelectedIndex = 3;
+            Find<ComboBox>(form, "cmbSkillPosFilter").SelectedIndex = 2;
+
+            // At rarity 3 skill 77 has no second-skill range and skill 70 has one.
+            DataGridView skills = Find<DataGridView>(form, "dgvSkills");
+            Assert.Equal(Color.LightGray, skills.Rows[0].Cells[0].Style.BackColor);
+            Assert.NotEqual(Color.LightGray, skills.Rows[0].Cells[1].Style.BackColor);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void FiltersGreyOutSkillsWithoutLimit()
+        {
+            RunWithShippedConfig(FilterByGradeAndPosition);
+        }
+
+        private static void StartAndAddTestTalismans()
+        {
+            MainForm form = Start();
+
+            ToolStripMenuItem debug = (ToolStripMenuItem)form.MainMenuStrip.Items["debugToolStripMenuItem"];
+            debug.DropDownItems["debugAddTestTalismansToolStripMenuItem"].PerformClick();
+
+            DataGridView list = Find<DataGridView>(form, "dgvList");
+            Assert.Equal(47, list.Rows.Cast<DataGridViewRow>().Count(x => !x.IsNewRow));
+            Assert.Equal("騎士の護石", list.Rows[46].Cells["Grade"].Value);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void DebugMenuAddsTestTalismans()
+        {
+            RunWithShippedConfig(StartAndAddTestTalismans);
+        }
+
+        [Fact]
+        public void SkillLimitPreviewListsRangesPerGrade()
+        {
+            GameData.ChangeVersion(GameData.GameVersion.MHXX);
+            using (SkillLimitDisplayForm form = new SkillLimitDisplayForm())
+            {
+                form.UpdateGradesList();
+                form.UpdateDisplayedSkill(1);
+
+                DataGridView grid = (DataGridView)form.Controls.Find("dgvSkillLimits", true).Single();
+                Assert.Equal(10, grid.Rows.Count);
+                Assert.Equal(new object[] { "1 ~ 5", string.Empty, "-10 ~ 7" }, new[] { grid.Rows[0].Cells[1].Value, grid.Rows[0].Cells[2].Value, grid.Rows[2].Cells[2].Value });
+                // The popup is as wide as its columns.
+                Assert.True(form.Width > grid.Columns.Cast<DataGridViewColumn>().Sum(x => x.Width));
+            }
         }
     }
 }

@@ -36,7 +36,7 @@ namespace MHX_Talisman_Editor.Tests
         /// <summary>
         /// A three-character MHXX/MHX save whose second character holds the item and the charm.
         /// </summary>
-        private static byte[] BuildThreeCharacterSave(int equipmentOffset, int slotCount, int gradeOffset, out int firstSlot)
+        internal static byte[] BuildThreeCharacterSave(int equipmentOffset, int slotCount, int gradeOffset, out int firstSlot)
         {
             int blockLength = equipmentOffset + slotCount * 36;
             byte[] save = new byte[0x20 + 3 * blockLength];
