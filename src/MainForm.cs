@@ -1851,12 +1851,16 @@ namespace MHX_Talisman_Editor
         private class ListDataGridView : DataGridView
         {
             /// <summary>
-            /// Mono adds a pending row to the bound table whenever the current cell enters the new
-            /// row, which puts the grid rows out of step with _ListTable; this step is left out, so
-            /// rows are only added through _ListTable.
+            /// Mono calls this whenever the current cell enters the new row. Its own version adds a
+            /// pending row to the bound table, which puts the grid rows out of step with
+            /// _ListTable, so rows are only added through _ListTable here. Entering the new row
+            /// has also moved the binding position, and with it the current cell, back to the last
+            /// row, so the current cell is put back into the new row.
             /// </summary>
             protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
             {
+                if (CurrentCell != null && CurrentCell.OwningRow != e.Row)
+                { CurrentCell = e.Row.Cells[CurrentCell.ColumnIndex]; }
             }
 
             /// <summary>

@@ -141,6 +141,11 @@ namespace MHX_Talisman_Editor.Tests
             Assert.Equal(new object[] { GameData.Grades.Last(), "溜め短縮", 9, "Levels exceed the limit." },
                 new[] { "Grade", "Skill 1", "Level 1", "Message" }.Select(x => list.Rows[1].Cells[x].Value));
             Assert.Equal(Color.Red, list.Rows[1].Cells["Level 1"].Style.ForeColor);
+
+            // The new row can be entered from any row.
+            list.CurrentCell = list.Rows[0].Cells["Grade"];
+            list.CurrentCell = list.Rows[list.NewRowIndex].Cells["Grade"];
+            Assert.True(list.CurrentCell.OwningRow.IsNewRow);
             form.Dispose();
         }
 
