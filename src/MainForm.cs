@@ -370,6 +370,8 @@ namespace MHX_Talisman_Editor
                     }
                 }
             }
+            // Mono does not repaint a cell when its Style is set, so the grid is repainted here.
+            dgvSkills.Invalidate();
         }
 
         private void chkAutoFilter_CheckedChanged(Object sender, EventArgs e)
@@ -1861,6 +1863,17 @@ namespace MHX_Talisman_Editor
             {
                 if (CurrentCell != null && CurrentCell.OwningRow != e.Row)
                 { CurrentCell = e.Row.Cells[CurrentCell.ColumnIndex]; }
+                // An edit ended in the new row leaves that row behind as a grid row that _ListTable
+                // does not hold before Mono enters a new one. Mono goes on using the row indexes it
+                // holds after this call returns, so such rows are removed once it is done.
+                BeginInvoke(new MethodInvoker(RemoveUnboundRows));
+            }
+
+            private void RemoveUnboundRows()
+            {
+                Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow && x.DataBoundItem == null).ToList().ForEach(Rows.Remove);
+                // Setting the current cell again renews the address that Mono keeps for it.
+                if (CurrentCell != null) { CurrentCell = CurrentCell; }
             }
 
             /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -153,6 +154,32 @@ namespace MHX_Talisman_Editor.Tests
         public void CharacterListShowsCharmsAndSkillClickAddsNewCharm()
         {
             RunWithShippedConfig(ListCharmsAndAddOne);
+        }
+
+        private static void CommitGradeInNewRowThenAddSkill()
+        {
+            MainForm form = Start();
+            DataGridView list = Find<DataGridView>(form, "dgvList");
+
+            // As the Grade combo of the new row commits a pick at once.
+            list.CurrentCell = list.Rows[list.NewRowIndex].Cells["Grade"];
+            list.BeginEdit(false);
+            list.CurrentCell.Value = GameData.Grades[0];
+            list.NotifyCurrentCellDirty(true);
+            list.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            typeof(MainForm).GetMethod("dgvSkills_CellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
+            Application.DoEvents();
+
+            DataTable table = (DataTable)typeof(MainForm).GetField("_ListTable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.Equal(table.Rows.Cast<DataRow>().Select(x => x["ID"]), list.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow).Select(x => x.Cells["ID"].Value));
+            Assert.Equal("溜め短縮", table.Rows[0]["Skill 1"]);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void GradeCommittedInNewRowLeavesNoBlankRow()
+        {
+            RunWithShippedConfig(CommitGradeInNewRowThenAddSkill);
         }
 
         private static void FilterByGradeAndPosition()
