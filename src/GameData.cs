@@ -198,7 +198,8 @@ namespace MHX_Talisman_Editor
                 return;
             }
 
-            Version = newVersion;
+            // NONE until the new edition has loaded, so a call after a failed load loads it again.
+            Version = GameVersion.NONE;
 
             ResourceManager rm = null;
 
@@ -228,6 +229,7 @@ namespace MHX_Talisman_Editor
                     throw new NotImplementedException();
             }
 
+            Version = newVersion;
             // These calls need the rm picked by the switch. LoadGameLabels comes last because it
             // picks its resources from the new Version.
             _DefaultGradeList = LoadGrades(rm);

@@ -268,7 +268,7 @@ namespace MHX_Talisman_Editor
                 // The column after Skill 1 is Level 1, so the user can type the level next.
                 dgvList.CurrentCell = dgvList.Rows[newTalismanDataGridViewRowIndex].Cells[firstSkillOffset + 1];
             }
-            else if (sc.ColumnIndex == secondSkillOffset || sc.ColumnIndex == secondSkillOffset - 1)
+            else if (sc.ColumnIndex == secondSkillOffset || sc.ColumnIndex == secondSkillOffset + 1)
             {   //Set Skill 2
                 if (dgvList.Rows[sc.RowIndex].Cells["Skill 1"].Value as String == skillName) { return; } //Skill cannot be the same as the first one
 
@@ -290,6 +290,9 @@ namespace MHX_Talisman_Editor
 
                 dgvList.CurrentCell = dgvList.CurrentCell.OwningRow.Cells[firstSkillOffset + 1];
             }
+            // Skills written to _ListTable do not raise dgvList_CellValueChanged, so the edit is
+            // marked here.
+            _IsModified = true;
             // ValidateRow writes the cache, style and Message cells. Unhooking keeps each of those
             // writes from re-entering dgvList_CellValueChanged.
             dgvList.CellValueChanged -= dgvList_CellValueChanged;
@@ -661,7 +664,6 @@ namespace MHX_Talisman_Editor
             if (updatedTalismanList.Count > 0)
             {   //Warn user that save failed because this should never happen
                 MessageBox.Show(String.Format("{0}: {1}{2}{3}", FormStrings.msgExistingEntriesSaveFailLine1, updatedTalismanList.Count, Environment.NewLine, FormStrings.msgExistingEntriesSaveFailLine2), FormStrings.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                _IsModified = false;
                 return;
             }
 
@@ -785,6 +787,8 @@ namespace MHX_Talisman_Editor
                         dgvList.CellValueChanged += dgvList_CellValueChanged;
                         // GUILanguage is stored here rather than in SaveConfig; it reaches disk
                         // when SaveConfig saves on close.
+                        // The key is optional in the config file, so it is added when missing.
+                        if (_Config.AppSettings.Settings["GUILanguage"] == null) { _Config.AppSettings.Settings.Add("GUILanguage", String.Empty); }
                         _Config.AppSettings.Settings["GUILanguage"].Value = ((Int32)f.GUILanguage).ToString();
                     }
                     if (f.DataLanguage != _DataLanguage)
@@ -1082,8 +1086,8 @@ namespace MHX_Talisman_Editor
             {
                 MessageBox.Show(String.Format("{0}: {1}", FormStrings.msgSkillListNotFound, x.FileName), FormStrings.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Without its skill list the program cannot continue, so it exits.
-                Application.Exit();
                 FormClosing -= MainForm_FormClosing;
+                Application.Exit();
                 return;
             }
             catch (FileLoadException x)
@@ -1102,8 +1106,8 @@ namespace MHX_Talisman_Editor
                         MessageBox.Show(String.Format("UNKNOWN ERROR: {0}", x.Message), FormStrings.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         break;
                 }
-                Application.Exit();
                 FormClosing -= MainForm_FormClosing;
+                Application.Exit();
                 return;
             }
 

@@ -35,13 +35,13 @@ namespace MHX_Talisman_Editor.Tests
 
         /// <summary>
         /// Runs check in a fresh application domain whose config file is a copy of the shipped
-        /// one (with the given GUILanguage), as the program reads it beside its exe, and returns
-        /// the path of that copy.
+        /// one (with the given GUILanguage, or without the key when it is null), as the program
+        /// reads it beside its exe, and returns the path of that copy.
         /// </summary>
         private static string RunWithShippedConfig(Action check, string guiLanguage = "")
         {
             string configFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".config");
-            File.WriteAllText(configFile, File.ReadAllText("Shipped.config").Replace("key=\"GUILanguage\" value=\"\"", $"key=\"GUILanguage\" value=\"{guiLanguage}\""));
+            File.WriteAllText(configFile, File.ReadAllText("Shipped.config").Replace("<add key=\"GUILanguage\" value=\"\" />", guiLanguage == null ? "" : $"<add key=\"GUILanguage\" value=\"{guiLanguage}\" />"));
             AppDomainSetup setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configFile };
             AppDomain domain = AppDomain.CreateDomain("MainForm", null, setup);
             try
@@ -65,6 +65,32 @@ namespace MHX_Talisman_Editor.Tests
             while (Find<ComboBox>(form, "cmbGradeFilter").Items.Count == 0 && DateTime.Now < deadline) { Application.DoEvents(); }
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>
+        /// Answers the next dialog that the program shows, as the user would.
+        /// </summary>
+        private static void AnswerDialog(Action<Form> answer)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal);
+                if (dialog == null) { return; }
+                timer.Dispose();
+                answer(dialog);
+            };
+            timer.Start();
+        }
+
+        private static object GetField(MainForm form, string name)
+        {
+            return typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void ClickSkill(MainForm form, int row, int column)
+        {
+            typeof(MainForm).GetMethod("dgvSkills_CellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new DataGridViewCellEventArgs(column, row) });
         }
 
         private static T Find<T>(Form form, string name) where T : Control
@@ -119,13 +145,14 @@ namespace MHX_Talisman_Editor.Tests
         private static void ListCharmsAndAddOne()
         {
             MainForm form = Start();
-            BinaryParser parser = new MHXXBinaryParser(ParserTests.BuildThreeCharacterSave(25326, 2000, 0x02, out _));
+            BinaryParser parser = new MHXXBinaryParser(ParserTests.BuildThreeCharacterSave(25326, 2000, 0x02, out int firstSlot));
             typeof(MainForm).GetField("_BinaryParser", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, parser);
             DataGridView list = Find<DataGridView>(form, "dgvList");
             ToolStripComboBox player = (ToolStripComboBox)form.MainMenuStrip.Items["cmbPlayer"];
 
             // As Load Save Data goes on once the file is read.
-            player.Enabled = list.Enabled = true;
+            ToolStripMenuItem save = (ToolStripMenuItem)form.MainMenuStrip.Items["saveChangesToolStripMenuItem"];
+            player.Enabled = list.Enabled = save.Enabled = true;
             player.Items.Clear();
             player.Items.AddRange(parser.GetCharacterNames());
             player.SelectedIndex = 1;
@@ -134,8 +161,17 @@ namespace MHX_Talisman_Editor.Tests
             Assert.Equal(new object[] { GameData.Grades[3], GameData.Slots[2], GameData.GetSkillName(3), 5, GameData.GetSkillName(7), -3, "Has decorations." },
                 new[] { "Grade", "Slots", "Skill 1", "Level 1", "Skill 2", "Level 2", "Message" }.Select(x => charm.Cells[x].Value));
 
+            // A skill clicked with a level cell selected goes to that level's skill, and marks
+            // the list modified.
+            list.CurrentCell = charm.Cells["Level 1"];
+            ClickSkill(form, 0, 1);
+            Assert.True((bool)GetField(form, "_IsModified"));
+            list.CurrentCell = charm.Cells["Level 2"];
+            ClickSkill(form, 0, 2);
+            Assert.Equal(new object[] { "達人", "痛撃" }, new[] { "Skill 1", "Skill 2" }.Select(x => charm.Cells[x].Value));
+
             list.CurrentCell = list.Rows[list.NewRowIndex].Cells["Grade"];
-            typeof(MainForm).GetMethod("dgvSkills_CellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
+            ClickSkill(form, 0, 0);
             list.Rows[1].Cells["Level 1"].Value = 9;
 
             Assert.Equal(2, list.Rows.Cast<DataGridViewRow>().Count(x => !x.IsNewRow));
@@ -147,6 +183,13 @@ namespace MHX_Talisman_Editor.Tests
             list.CurrentCell = list.Rows[0].Cells["Grade"];
             list.CurrentCell = list.Rows[list.NewRowIndex].Cells["Grade"];
             Assert.True(list.CurrentCell.OwningRow.IsNewRow);
+
+            // A save that cannot write the listed charm back, its slot now holding another item,
+            // leaves the edits marked unsaved.
+            parser.SaveData[firstSlot + 36] = 0x01;
+            AnswerDialog(x => x.Close());
+            save.PerformClick();
+            Assert.True((bool)GetField(form, "_IsModified"));
             form.Dispose();
         }
 
@@ -167,10 +210,10 @@ namespace MHX_Talisman_Editor.Tests
             list.CurrentCell.Value = GameData.Grades[0];
             list.NotifyCurrentCellDirty(true);
             list.CommitEdit(DataGridViewDataErrorContexts.Commit);
-            typeof(MainForm).GetMethod("dgvSkills_CellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new DataGridViewCellEventArgs(0, 0) });
+            ClickSkill(form, 0, 0);
             Application.DoEvents();
 
-            DataTable table = (DataTable)typeof(MainForm).GetField("_ListTable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            DataTable table = (DataTable)GetField(form, "_ListTable");
             Assert.Equal(table.Rows.Cast<DataRow>().Select(x => x["ID"]), list.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow).Select(x => x.Cells["ID"].Value));
             Assert.Equal("溜め短縮", table.Rows[0]["Skill 1"]);
             form.Dispose();
@@ -180,6 +223,26 @@ namespace MHX_Talisman_Editor.Tests
         public void GradeCommittedInNewRowLeavesNoBlankRow()
         {
             RunWithShippedConfig(CommitGradeInNewRowThenAddSkill);
+        }
+
+        private static void ChangeUILanguageToJapanese()
+        {
+            MainForm form = Start();
+
+            AnswerDialog(x => { ((LanguageForm)x).GUILanguage = LanguageForm.Language.Japanese; x.DialogResult = DialogResult.OK; });
+            ((ToolStripMenuItem)form.MainMenuStrip.Items["changeLanguageToolStripMenuItem"]).PerformClick();
+
+            Assert.Equal("フィルター:", Find<Label>(form, "lblFilter").Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void LanguageChangeRelabelsAndIsStoredWithoutTheKeyInTheConfig()
+        {
+            string configFile = RunWithShippedConfig(ChangeUILanguageToJapanese, null);
+
+            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = configFile }, ConfigurationUserLevel.None);
+            Assert.Equal("1", config.AppSettings.Settings["GUILanguage"].Value);
         }
 
         private static void FilterByGradeAndPosition()
