@@ -357,9 +357,9 @@ namespace MHX_Talisman_Editor
                     { dgvSkills.Rows[r].Cells[c].Style = dgvSkills.DefaultCellStyle; }
                     else if (noGrade)
                     {
-                        // Each grade's limit array holds min, max, limit index and second max at
-                        // indexes 0 to 3, as the debug menu reads them. So position 1 maps to
-                        // index 1 (1*2-1) and position 2 to index 3 (2*2-1).
+                        // Each grade's limit array holds first min, first max, second min and
+                        // second max at indexes 0 to 3. So position 1 maps to index 1 (1*2-1) and
+                        // position 2 to index 3 (2*2-1).
                         Int32 skillMaxLimitIdx = cmbSkillPosFilter.SelectedIndex * 2 - 1;
                         //between indexes limitmin and limitmax, exclusive, should be 0 if any grade has max limit, for this skillposition
                         dgvSkills.Rows[r].Cells[c].Style = skillLimits.Any(x => x[skillMaxLimitIdx] != 0) ? dgvSkills.DefaultCellStyle : blankStyle;
@@ -636,7 +636,7 @@ namespace MHX_Talisman_Editor
                 //Set values
                 t.Grade = (Byte)(Array.FindIndex(GameData.Grades, x => x == row.Cells["Grade"].Value as String) + 1);
                 t.Slots = (Byte)(Array.FindIndex(GameData.Slots, x => x == row.Cells["Slots"].Value as String));
-                t.Skill1 = Convert.ToByte(GameData.GetSkillID((row.Cells["Skill 1"].Value as String)));
+                t.Skill1 = GameData.GetSkillID(row.Cells["Skill 1"].Value as String);
                 t.Level1 = Convert.ToSByte(row.Cells["Level 1"].Value);
                 // Skill 2 is stored as absent when its name or level is empty or the level is 0.
                 // The grid cells are then normalized to match.
@@ -648,7 +648,7 @@ namespace MHX_Talisman_Editor
                 }
                 else
                 {
-                    t.Skill2 = Convert.ToByte(GameData.GetSkillID((row.Cells["Skill 2"].Value as String)));
+                    t.Skill2 = GameData.GetSkillID(row.Cells["Skill 2"].Value as String);
                     t.Level2 = Convert.ToSByte(row.Cells["Level 2"].Value);
                 }
 
@@ -894,9 +894,9 @@ namespace MHX_Talisman_Editor
                     Int32 minimum = limits[j - 1][0];
                     // Maximum limit
                     Int32 maximum = limits[j - 1][1];
-                    // Maximum grade limit
-                    Int32 limitIndex = limits[j - 1][2];
-                    // Maximum grade maximum limit
+                    // Second minimum limit
+                    Int32 secondMinimum = limits[j - 1][2];
+                    // Second maximum limit
                     Int32 secondMaximum = limits[j - 1][3];
 
                     // Below minimum test cases
@@ -906,10 +906,10 @@ namespace MHX_Talisman_Editor
                     if (maximum != 0) { debugAddTalisman(new Int32[] { i }, new Int32[] { j }, new Int32[] { maximum + 1 }, 1); } // Single lv
                     if (secondMaximum != 0)
                     {
-                        if (limitIndex == 1)
+                        if (secondMinimum == 1)
                         { debugAddTalisman(new Int32[] { i }, new Int32[] { j }, new Int32[] { -1, secondMaximum + 1 }, 2); }
                         else
-                        { debugAddTalisman(new Int32[] { i }, new Int32[] { j }, new Int32[] { limitIndex - 1, secondMaximum + 1 }, 2); }
+                        { debugAddTalisman(new Int32[] { i }, new Int32[] { j }, new Int32[] { secondMinimum - 1, secondMaximum + 1 }, 2); }
                     } //Double lv
                 }
             }
@@ -926,18 +926,18 @@ namespace MHX_Talisman_Editor
                     Int32 minimum = limits[j - 1][0];
                     // Maximum limit
                     Int32 maximum = limits[j - 1][1];
-                    // Maximum grade limit
-                    Int32 limitIndex = limits[j - 1][2];
-                    // Maximum grade maximum limit
+                    // Second minimum limit
+                    Int32 secondMinimum = limits[j - 1][2];
+                    // Second maximum limit
                     Int32 secondMaximum = limits[j - 1][3];
 
                     if (maximum != 0) { debugAddTalisman(new Int32[] { i }, new Int32[] { j }, new Int32[] { minimum, maximum }, 1); } // Single lv
                     if (secondMaximum != 0)
                     {
-                        if (limitIndex == 1)
+                        if (secondMinimum == 1)
                         { debugAddTalisman(new Int32[] { i }, new Int32[] { j }, new Int32[] { 1, secondMaximum }, 2); }
                         else
-                        { debugAddTalisman(new Int32[] { i }, new Int32[] { j }, new Int32[] { limitIndex, secondMaximum }, 2); }
+                        { debugAddTalisman(new Int32[] { i }, new Int32[] { j }, new Int32[] { secondMinimum, secondMaximum }, 2); }
                     } //Double lv
                 }
             }
@@ -958,13 +958,13 @@ namespace MHX_Talisman_Editor
                 {
                     Int32 minimum = limits[j - 1][0];
                     Int32 maximum = limits[j - 1][1];
-                    Int32 limitIndex = limits[j - 1][2];
+                    Int32 secondMinimum = limits[j - 1][2];
                     Int32 secondMaximum = limits[j - 1][3];
                     if (j == 1) { debugAddTalisman(new Int32[] { k }, new Int32[] { j }, new Int32[] { maximum + 1 }, 1); }
                     else
                     {
                         debugAddTalisman(new Int32[] { k }, new Int32[] { j }, new Int32[] { maximum + 1 }, 1);
-                        debugAddTalisman(new Int32[] { k }, new Int32[] { j }, new Int32[] { limitIndex - 1 }, 2);
+                        debugAddTalisman(new Int32[] { k }, new Int32[] { j }, new Int32[] { secondMinimum - 1 }, 2);
                         debugAddTalisman(new Int32[] { k }, new Int32[] { j }, new Int32[] { secondMaximum + 1 }, 2);
                     }
                 }
