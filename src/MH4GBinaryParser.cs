@@ -63,7 +63,7 @@ namespace MHX_Talisman_Editor
         /// <summary>
         /// GetCharacterNames
         /// </summary>
-        /// <returns>byte[]</returns>
+        /// <returns>string[]</returns>
         public override string[] GetCharacterNames()
         {
             // Read character name
@@ -122,7 +122,7 @@ namespace MHX_Talisman_Editor
         {
             // Stats
             int skippedEntries = 0;
-            int addedEntries = 0;
+            int totalEntries = 0;
             int leftEmptyEntries = 0;
             int usedEmptyEntries = 0;
 
@@ -161,7 +161,7 @@ namespace MHX_Talisman_Editor
                             continue;
                         }
 
-                        // If talisman and item left by levels module
+                        // If talisman and no longer listed
                         if (equipment[0] == 0x06 && !existingEntries.Any(x => x.Index == i))
                         {
                             // Clear
@@ -186,7 +186,7 @@ namespace MHX_Talisman_Editor
                             // in newEntries afterwards did not fit.
                             existingEntries.Remove(existingTalisman);
                             updateList.Add(existingTalisman);
-                            addedEntries++;
+                            totalEntries++;
                         }
                         else if (newEntries.Count > 0)
                         {
@@ -207,7 +207,7 @@ namespace MHX_Talisman_Editor
                                 leftEmptyEntries--;
                             }
                             usedEmptyEntries++;
-                            addedEntries++;
+                            totalEntries++;
                         }
                         else if (!clearedItem)
                         {
@@ -223,7 +223,7 @@ namespace MHX_Talisman_Editor
             // different file bytes.
             SaveData = Encrypt(_DecryptedData);
             // Return Report
-            return new UpdateReport(updateList, usedEmptyEntries, addedEntries, Math.Max(0, leftEmptyEntries));
+            return new UpdateReport(updateList, usedEmptyEntries, totalEntries, Math.Max(0, leftEmptyEntries));
         }
 
         /// <summary>
@@ -323,7 +323,7 @@ namespace MHX_Talisman_Editor
             uint seed = BitConverter.ToUInt16(randomBytes, 0);
 
             XOR(buffer, seed);
-            seed = (seed << 16) + ((uint)16);
+            seed = (seed << 16) + 16;
             buffer = BitConverter.GetBytes(seed).Concat(buffer).ToArray();
             ByteSwapUIntBuffer(buffer);
             _BlowFish.Encipher(buffer, buffer.Length);

@@ -58,7 +58,7 @@ namespace MHX_Talisman_Editor
         /// <summary>
         /// GetCharacterNames
         /// </summary>
-        /// <returns>byte[]</returns>
+        /// <returns>string[]</returns>
         public override string[] GetCharacterNames()
         {
             BinaryReader reader = new BinaryReader(new MemoryStream(SaveData));
@@ -123,7 +123,7 @@ namespace MHX_Talisman_Editor
         {
             // Stats
             int skippedEntries = 0;
-            int addedEntries = 0;
+            int totalEntries = 0;
             int leftEmptyEntries = 0;
             int usedEmptyEntries = 0;
 
@@ -161,7 +161,7 @@ namespace MHX_Talisman_Editor
                             continue;
                         }
 
-                        // If talisman and item left by levels module
+                        // If talisman and no longer listed
                         if (equipment[0] == 0x06 && !existingEntries.Any(x => x.Index == i))
                         {
                             // Clear
@@ -183,7 +183,7 @@ namespace MHX_Talisman_Editor
                             // afterwards did not fit.
                             existingEntries.Remove(existingTalisman);
                             updateList.Add(existingTalisman);
-                            addedEntries++;
+                            totalEntries++;
                         }
                         else if (newEntries.Count > 0)
                         {
@@ -202,7 +202,7 @@ namespace MHX_Talisman_Editor
                                 leftEmptyEntries--;
                             }
                             usedEmptyEntries++;
-                            addedEntries++;
+                            totalEntries++;
                         }
                         else if (!clearedItem)
                         {
@@ -216,7 +216,7 @@ namespace MHX_Talisman_Editor
             }
 
             // Return Report
-            return new UpdateReport(updateList, usedEmptyEntries, addedEntries, Math.Max(0, leftEmptyEntries));
+            return new UpdateReport(updateList, usedEmptyEntries, totalEntries, Math.Max(0, leftEmptyEntries));
         }
 
         /// <summary>
