@@ -112,8 +112,8 @@ namespace MHX_Talisman_Editor
                 int LowerRange = limits[i][0];
                 int UpperRange = limits[i][1];
 
-                int LowerRangeSick = limits[i][2];
-                int UpperRangeSick = limits[i][3];
+                int LowerRange2 = limits[i][2];
+                int UpperRange2 = limits[i][3];
 
                 // A 0 ~ 0 pair means no range, so its cell is greyed and blank. For {1, 5, 0, 0},
                 // column 1 shows "1 ~ 5" and column 2 stays grey.
@@ -137,7 +137,7 @@ namespace MHX_Talisman_Editor
                 }
 
                 // Null values
-                if (LowerRangeSick == 0 && UpperRangeSick == 0)
+                if (LowerRange2 == 0 && UpperRange2 == 0)
                 {
                     // Normal
                     row.Cells[2].Style = new DataGridViewCellStyle()
@@ -150,7 +150,7 @@ namespace MHX_Talisman_Editor
                 {
                     // Normal
                     row.Cells[2].Style = row.DefaultCellStyle;
-                    row.Cells[2].Value = string.Format("{0} ~ {1}", LowerRangeSick, UpperRangeSick);
+                    row.Cells[2].Value = string.Format("{0} ~ {1}", LowerRange2, UpperRange2);
                 }
             }
         }
@@ -163,11 +163,9 @@ namespace MHX_Talisman_Editor
             // The grid has no scroll bars, so the form is sized to fit every visible column and
             // row.
             // Summed here, since Mono's GetColumnsWidth always returns 0.
-            int Width = dgvSkillLimits.Columns.Cast<DataGridViewColumn>().Where(x => x.Visible).Sum(x => x.Width);
-            this.Width = Width + 10; // (+3 Padding | +7 Borders )
+            Width = dgvSkillLimits.Columns.Cast<DataGridViewColumn>().Where(x => x.Visible).Sum(x => x.Width) + 10; // (+3 Padding | +7 Borders )
 
-            int Height = dgvSkillLimits.Rows.GetRowsHeight(DataGridViewElementStates.Visible);
-            this.Height = Height + 42;
+            Height = dgvSkillLimits.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + 42;
         }
 
         protected override void Dispose(bool disposing)
