@@ -416,7 +416,12 @@ namespace MHX_Talisman_Editor
         private void dgvList_DataError(Object sender, DataGridViewDataErrorEventArgs e)
         {
             if (e.ColumnIndex == dgvList.Columns["Level 1"].Index || e.ColumnIndex == dgvList.Columns["Level 2"].Index)
-            { MessageBox.Show(FormStrings.msgLevelNotNumeric, FormStrings.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error); }
+            {
+                MessageBox.Show(FormStrings.msgLevelNotNumeric, FormStrings.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Mono ends the edit again when the form is activated after the message box, so the
+                // bad text is dropped here or the message returns without end.
+                dgvList.CancelEdit();
+            }
             else { MessageBox.Show(e.Exception.Message, e.Exception.GetType().ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
 
